@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Tools
+{
+    public static void RectTransAlphaDelay(){
+        
+    }
+}
