@@ -247,7 +247,7 @@ public class BookScene : MonoBehaviour {
         if (page == CharaIcons.Count - 1)
             NextCharaButton.SetActive(false);
         if (page == 1)
-            prevButton.SetActive(false);
+            PrevCharaButton.SetActive(false);
 
         allowClick = true;
         CharaNameText.text = System.Enum.GetValues(typeof(Book)).GetValue(page).ToString(); //atur teks nama karakter
@@ -304,7 +304,7 @@ public class BookScene : MonoBehaviour {
         if (page == CharaIcons.Count - 1)
             NextCharaButton.SetActive(false);
         if (page == 1)
-            prevButton.SetActive(false);
+            PrevCharaButton.SetActive(false);
 
         LeanTween.alpha(CharaName.GetComponent<RectTransform>(), 0, 0);
         LeanTween.alpha(CharaName.GetComponent<RectTransform>(), 1, 0.75f);
@@ -452,7 +452,7 @@ public class BookScene : MonoBehaviour {
         Bounce(ChapterIcon.GetComponent<RectTransform>(), Vector3.one, bounceDuration, 0.05f);
         Bounce(ChapterCharaName.GetComponent<RectTransform>(), Vector3.one, bounceDuration, 0.6f);
         Bounce(ChapterRibbon.GetComponent<RectTransform>(), Vector3.one, bounceDuration, 0.6f);
-        Bounce(chapterTitle, Vector3.one, bounceDuration, 0.12f);
+        Bounce(this.chapterTitle, Vector3.one, bounceDuration, 0.12f);
         Bounce(chapterBanner, Vector3.one, bounceDuration, 0.3f);
         Bounce(chapterGrade, Vector3.one, bounceDuration, 0.3f);
 
@@ -563,7 +563,6 @@ public class BookScene : MonoBehaviour {
         if (unlocked || Reg.allHintsUnlocked)
             unlockAllHintsButton.SetActive(false);
 
-        unlockAllHintsButton.SetActive(true);
     }
 
     void CheckChapterGlow() {

@@ -92,17 +92,17 @@ public class ItemManager : MonoBehaviour
         Item[] temp = ItemManager.GetItemList( type );
         for( int i = 0 ; i < temp.Length ; i++ )
         {
-            // The bounds 1 and 7 tie this loop to the numeric values of Book. A Book value above 7
+            // The bounds 0 and 7 tie this loop to the numeric values of Book. A Book value above 7
             // is never matched here.
-            for( int j = 1 ; j <= 7 ; j++ )
+            for( int j = (int)Book.GENERAL ; j <= 7 ; j++ )
             {
                 // The && stops before Reg.unlockedStory is indexed unless the item's book equals
-                // (Book)j. So the flags are read only at those indices from 1 to 7 that match some
+                // (Book)j. So the flags are read only at those indices from 0 to 7 that match some
                 // item's book, and Reg.unlockedStory must hold those indices. An item can match at
                 // most one j, so it is added at most once and the catalog order is kept. An item
-                // whose Book value lies outside 1 to 7 is never returned, whatever the flags say.
-                // Every hair item is Book.GENERAL, so hair appears here only if that enum value
-                // falls in that range.
+                // whose Book value lies outside 0 to 7 is never returned, whatever the flags say.
+                // Every hair item is Book.GENERAL, whose flag Reg.unlockedStory[0] is open from the
+                // start, so hair is always owned.
                 if( temp[i].book == (Book)j && Reg.unlockedStory[j] )
                 {
                     list.Add( temp[i] );

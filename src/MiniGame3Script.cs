@@ -80,7 +80,7 @@ public class MiniGame3Script : MonoBehaviour {
       return;
     }
 
-    int rand = Random.Range(2, 4);
+    int rand = Random.Range(1, 4);
     int rand2;
     if (rand == 1) {
       rand2 = Random.Range(7, 10);

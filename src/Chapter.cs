@@ -1,0 +1,33 @@
+/// <summary>
+/// GENERAL (0), then the 20 chapters in Story.list order, so Story.list[i].chapter is
+/// (Chapter)(i + 1).
+/// </summary>
+public enum Chapter {
+    GENERAL = 0,
+
+    REDHOOD_EVERYDAY,
+    REDHOOD_PLAYING,
+    REDHOOD_GRANDMA,
+    REDHOOD_PARTY,
+
+    CINDERELLA_WORKING,
+    CINDERELLA_BALL,
+    CINDERELLA_WEDDING,
+
+    JASMINE_EVERYDAY,
+    JASMINE_PARTY,
+    JASMINE_WEDDING,
+
+    SNOWWHITE_EVERYDAY,
+    SNOWWHITE_WORKING,
+    SNOWWHITE_WEDDING,
+
+    THUMBELINA_EVERYDAY,
+    THUMBELINA_ADVENTURE,
+    THUMBELINA_FAIRY,
+    THUMBELINA_WEDDING,
+
+    ALICE_EVERYDAY,
+    ALICE_TEA_PARTY,
+    ALICE_PARTY
+}

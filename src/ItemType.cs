@@ -1,0 +1,10 @@
+public enum ItemType {
+    HAIR,
+    DRESS,
+    TOP,
+    BOTTOM,
+    OUTER,
+    SOCKS,
+    SHOES,
+    ACCESSORIES
+}

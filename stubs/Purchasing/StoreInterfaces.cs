@@ -1,0 +1,33 @@
+// Stands in for Unity IAP's interfaces (UnityEngine.Purchasing): listener, controller, extensions, module.
+using System;
+
+namespace UnityEngine.Purchasing
+{
+    public interface IStoreListener
+    {
+        void OnInitialized(IStoreController controller, IExtensionProvider extensions);
+        void OnInitializeFailed(InitializationFailureReason error);
+        PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
+        void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason);
+    }
+
+    public interface IStoreController
+    {
+        ProductCollection products { get; }
+        void InitiatePurchase(Product product);
+    }
+
+    public interface IExtensionProvider
+    {
+        T GetExtension<T>();
+    }
+
+    public interface IAppleExtensions
+    {
+        void RestoreTransactions(Action<bool> callback);
+    }
+
+    public interface IPurchasingModule
+    {
+    }
+}
