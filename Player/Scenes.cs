@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -58,9 +57,6 @@ public static partial class Host
             Part(bs, "EnterCharaButton", pick);
             Part(bs, "unlockStoryButton", pick);
             Part(bs, "unlockAllStoriesButton", pick);
-            // The scene's prevButton/nextButton are the character pick's own buttons.
-            Set(bs, "prevButton", Get<GameObject>(bs, "PrevCharaButton"));
-            Set(bs, "nextButton", Get<GameObject>(bs, "NextCharaButton"));
 
             // Chapter pick: HintsBar's child 0 is its background, 1..3 the hint slots.
             var chapter = Part(bs, "pickChapterPanel", null, false);
@@ -190,11 +186,7 @@ public static partial class Host
     // what its type asks for: the object itself, its transform, or a new component of that type.
     static GameObject Part(Component owner, string field, GameObject parent, bool active = true)
     {
-        System.Type type = null;
-        for (var t = owner.GetType(); t != null && type == null; t = t.BaseType)
-            type = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)?.FieldType;
-        if (type == null)
-            throw new System.ArgumentException(owner.GetType().Name + " has no field " + field);
+        System.Type type = Field(owner.GetType(), field).FieldType;
         var go = Obj(field, parent, active);
         object value = type == typeof(GameObject) ? go
             : typeof(Transform).IsAssignableFrom(type) ? go.transform
@@ -206,9 +198,6 @@ public static partial class Host
     // AddComponent of a type known at run time.
     static Component AddOf(GameObject go, System.Type type)
     {
-        foreach (var m in typeof(GameObject).GetMethods())
-            if (m.Name == "AddComponent" && m.IsGenericMethodDefinition && m.GetParameters().Length == 0)
-                return (Component)m.MakeGenericMethod(type).Invoke(go, null);
-        throw new System.MissingMethodException("GameObject.AddComponent<T>");
+        return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
     }
 }

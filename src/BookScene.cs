@@ -898,7 +898,7 @@ public class BookScene : MonoBehaviour {
     public void ShowUnlockCharacterConfirmation() {
 
         GameObject pref = Resources.Load<GameObject>("Prefabs/ui/UnlockCharacterConfirmation");
-        Instantiate(pref);
+        Instantiate(pref).name = "UnlockCharacterConfirmation";
     }
 
     public void ShowAdsToUnlockCharacter()
