@@ -10,8 +10,7 @@ public static class LeanTween
 
     public static LTDescr scale(RectTransform rectTransform, Vector3 to, float time)
     {
-        Vector3 from = rectTransform.localScale;
-        return Add(rectTransform.gameObject, time, t => rectTransform.localScale = from + (to - from) * t);
+        return scale(rectTransform.gameObject, to, time);
     }
 
     public static LTDescr scale(GameObject gameObject, Vector3 to, float time)
@@ -24,71 +23,35 @@ public static class LeanTween
     public static LTDescr scaleX(GameObject gameObject, float to, float time)
     {
         Transform transform = gameObject.transform;
-        float from = transform.localScale.x;
-        return Add(gameObject, time, t =>
-        {
-            Vector3 scale = transform.localScale;
-            scale.x = from + (to - from) * t;
-            transform.localScale = scale;
-        });
+        return Tween(gameObject, transform.localScale.x, to, time, x => transform.localScale = new Vector3(x, transform.localScale.y, transform.localScale.z));
     }
 
     public static LTDescr moveX(RectTransform rectTransform, float to, float time)
     {
-        float from = rectTransform.anchoredPosition.x;
-        return Add(rectTransform.gameObject, time, t =>
-        {
-            Vector2 position = rectTransform.anchoredPosition;
-            position.x = from + (to - from) * t;
-            rectTransform.anchoredPosition = position;
-        });
+        return Tween(rectTransform.gameObject, rectTransform.anchoredPosition.x, to, time, x => rectTransform.anchoredPosition = new Vector2(x, rectTransform.anchoredPosition.y));
     }
 
     public static LTDescr moveX(GameObject gameObject, float to, float time)
     {
         Transform transform = gameObject.transform;
-        float from = transform.position.x;
-        return Add(gameObject, time, t =>
-        {
-            Vector3 position = transform.position;
-            position.x = from + (to - from) * t;
-            transform.position = position;
-        });
+        return Tween(gameObject, transform.position.x, to, time, x => transform.position = new Vector3(x, transform.position.y, transform.position.z));
     }
 
     public static LTDescr moveY(RectTransform rectTransform, float to, float time)
     {
-        float from = rectTransform.anchoredPosition.y;
-        return Add(rectTransform.gameObject, time, t =>
-        {
-            Vector2 position = rectTransform.anchoredPosition;
-            position.y = from + (to - from) * t;
-            rectTransform.anchoredPosition = position;
-        });
+        return Tween(rectTransform.gameObject, rectTransform.anchoredPosition.y, to, time, y => rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, y));
     }
 
     public static LTDescr moveY(GameObject gameObject, float to, float time)
     {
         Transform transform = gameObject.transform;
-        float from = transform.position.y;
-        return Add(gameObject, time, t =>
-        {
-            Vector3 position = transform.position;
-            position.y = from + (to - from) * t;
-            transform.position = position;
-        });
+        return Tween(gameObject, transform.position.y, to, time, y => transform.position = new Vector3(transform.position.x, y, transform.position.z));
     }
 
     public static LTDescr moveLocalX(GameObject gameObject, float to, float time)
     {
         Transform transform = gameObject.transform;
-        float from = transform.localPosition.x;
-        return Add(gameObject, time, t =>
-        {
-            Vector3 position = transform.localPosition;
-            position.x = from + (to - from) * t;
-            transform.localPosition = position;
-        });
+        return Tween(gameObject, transform.localPosition.x, to, time, x => transform.localPosition = new Vector3(x, transform.localPosition.y, transform.localPosition.z));
     }
 
     /// <summary>
@@ -98,40 +61,23 @@ public static class LeanTween
     public static LTDescr alpha(RectTransform rectTransform, float to, float time)
     {
         GameObject gameObject = rectTransform.gameObject;
-        Action<float> update = null;
-
-        Image image;
-        if (gameObject.TryGetComponent<Image>(out image))
-        {
-            float from = image.color.a;
-            update += t => image.color = WithAlpha(image.color, from + (to - from) * t);
-        }
-        Text text;
-        if (gameObject.TryGetComponent<Text>(out text))
-        {
-            float from = text.color.a;
-            update += t => text.color = WithAlpha(text.color, from + (to - from) * t);
-        }
-        SpriteRenderer spriteRenderer;
-        if (gameObject.TryGetComponent<SpriteRenderer>(out spriteRenderer))
-        {
-            float from = spriteRenderer.color.a;
-            update += t => spriteRenderer.color = WithAlpha(spriteRenderer.color, from + (to - from) * t);
-        }
-
-        return Add(gameObject, time, update ?? (t => { }));
+        Action<float> update = t => { };
+        if (gameObject.TryGetComponent(out Image image))
+            update += Between(image.color.a, to, a => image.color = WithAlpha(image.color, a));
+        if (gameObject.TryGetComponent(out Text text))
+            update += Between(text.color.a, to, a => text.color = WithAlpha(text.color, a));
+        if (gameObject.TryGetComponent(out SpriteRenderer spriteRenderer))
+            update += Between(spriteRenderer.color.a, to, a => spriteRenderer.color = WithAlpha(spriteRenderer.color, a));
+        return Add(gameObject, time, update);
     }
 
     public static LTDescr alphaText(RectTransform rectTransform, float to, float time)
     {
         GameObject gameObject = rectTransform.gameObject;
-        Text text;
-        if (!gameObject.TryGetComponent<Text>(out text))
-        {
-            return Add(gameObject, time, t => { });
-        }
-        float from = text.color.a;
-        return Add(gameObject, time, t => text.color = WithAlpha(text.color, from + (to - from) * t));
+        Action<float> update = t => { };
+        if (gameObject.TryGetComponent(out Text text))
+            update = Between(text.color.a, to, a => text.color = WithAlpha(text.color, a));
+        return Add(gameObject, time, update);
     }
 
     /// <summary>
@@ -180,6 +126,19 @@ public static class LeanTween
             tweens.Add(tween);
         }
         return tween;
+    }
+
+    /// <summary>
+    /// A tween of one value from its value at the start.
+    /// </summary>
+    static LTDescr Tween(GameObject target, float from, float to, float time, Action<float> set)
+    {
+        return Add(target, time, Between(from, to, set));
+    }
+
+    static Action<float> Between(float from, float to, Action<float> set)
+    {
+        return t => set(from + (to - from) * t);
     }
 
     static Color WithAlpha(Color color, float alpha)
