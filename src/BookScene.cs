@@ -973,6 +973,7 @@ public class BookScene : MonoBehaviour {
             // hidden, matching CheckMiniGame.
             Reg.unlockedHints[currentIndex] = 3;
             Reg.miniGamesPlayed[currentIndex] = true;
+            GameData.Save();
             minigameButton.gameObject.SetActive(false);
             unlockAllHintsButton.SetActive(false);
             LeanTween.moveY(chapterGlow.gameObject.GetRectTransform(), storyButton.anchoredPosition.y, 0);
