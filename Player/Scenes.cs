@@ -79,13 +79,15 @@ public static partial class Host
             Part(bs, "skipComicButton", comic);
         });
 
-        // Dressing: the controller with its item panel, the model (layers get SpriteRenderers lazily), settings.
+        // Dressing: the controller with its item panel, the model (layers get SpriteRenderers lazily), settings,
+        // and the hints-for-a-video offer that a button shows.
         Scene("DressingScene", () =>
         {
             var ds = Add<DressingSceneScript>(Obj("Scripts"));
             Part(ds, "itemPanel", null);
             Add<Model>(Obj("Model"));
             SettingMenu();
+            Add<RewardedVideoAdsHintConfirmation>(Obj("RewardedVideoAdsHintConfirmation", null, false));
         });
 
         // Judging: the outfit graded; blackBG shows under the result animation.
@@ -114,12 +116,13 @@ public static partial class Host
             Part(mg, "resultText", Part(mg, "resultPopUp", Part(mg, "resultPanel", null, false)));
         });
 
-        // Catch game: player and creature each with child 0 holding their Animator.
+        // Catch game: player and creature each with child 0 holding their Animator; the bin counts what lands in it.
         Scene("MiniGame3", () =>
         {
             var mg = Add<MiniGame3Script>(Obj("Scripts"));
             Add<Animator>(Obj("anim", Part(mg, "player", null)));
             Add<Animator>(Obj("anim", Part(mg, "creature", null)));
+            Add<CatchBin>(Part(mg, "bin", null));
             Part(mg, "resultText", Part(mg, "resultPopUp", Part(mg, "resultPanel", null, false)));
         });
 
