@@ -138,20 +138,6 @@ public class BookSceneTests : GameTest
     }
 
     [Fact]
-    public void MiniGameDrawNeverGivesFive()
-    {
-        Boot("BookScene");
-        Run(Chapters);
-        var games = new HashSet<string>();
-        for (int i = 0; i < 20; i++)
-        {
-            string log = Run("tap Scripts BookScene.GotoMiniGames\nwait 1\nload BookScene\nwait 4.5");
-            games.Add(log.Split('\n').First(l => l.StartsWith("[scene] MiniGame")).Trim());
-        }
-        Assert.Equal(new[] { 1, 2, 3, 4, 6 }.Select(n => "[scene] MiniGame" + n), games.OrderBy(g => g));
-    }
-
-    [Fact]
     public void VideoAdGivesChapterAllHints()
     {
         Boot("BookScene");

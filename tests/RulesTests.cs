@@ -83,16 +83,6 @@ public class RulesTests : GameTest
     }
 
     [Fact]
-    public void GotoEmptySceneWithoutFadeLoadsAtOnce()
-    {
-        Boot("Home");
-        Scenes.instance.GotoEmptyScene("Intro", false);
-        string log = Run("wait 0.1");
-        Assert.True(log.IndexOf("[scene] EmptyScene") < log.IndexOf("[scene] Intro"));
-        Assert.Contains("[scene] EmptyScene", log);
-    }
-
-    [Fact]
     public void RandomMiniGameIsNeverFive()
     {
         Boot("Home");

@@ -30,11 +30,6 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public T GetComponentInChildren<T>() where T : Component
-        {
-            return gameObject.GetComponentInChildren<T>();
-        }
-
         public bool TryGetComponent<T>(out T component) where T : Component
         {
             return gameObject.TryGetComponent(out component);
@@ -105,11 +100,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null) routine.done = true;
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in coroutines) c.done = true;
         }
     }
 

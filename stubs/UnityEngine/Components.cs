@@ -109,11 +109,12 @@ namespace UnityEngine
         public float gravityScale = 1;
         public bool freezeRotation;
         public RigidbodyType2D bodyType;
-        internal Vector2 force;
 
+        /// <summary>
+        /// Nothing moves by itself here: the host reports the contacts a throw would make.
+        /// </summary>
         public void AddForce(Vector2 f)
         {
-            force = force + f;
         }
     }
 

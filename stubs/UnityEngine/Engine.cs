@@ -225,7 +225,6 @@ namespace UnityEngine
         {
             frameCount++;
             Time.deltaTime = dt * Time.timeScale;
-            Time.unscaledDeltaTime = dt;
             clock += Time.deltaTime;
             Time.time = (float)clock;
             if (pendingScene != null) LoadPending();

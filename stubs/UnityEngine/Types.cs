@@ -84,7 +84,6 @@ namespace UnityEngine
         }
 
         public static Color white { get { return new Color(1, 1, 1, 1); } }
-        public static Color black { get { return new Color(0, 0, 0, 1); } }
     }
 
     public struct Bounds
@@ -94,13 +93,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
         public static float Abs(float f) { return Math.Abs(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static float Clamp01(float f) { return Math.Clamp(f, 0f, 1f); }
-        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-        public static float Sin(float f) { return (float)Math.Sin(f); }
-        public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
     }
 
     public static class Random
@@ -129,7 +123,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime;
-        public static float unscaledDeltaTime;
         public static float time;
         public static float timeScale = 1;
     }
@@ -165,7 +158,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         A,
         D,
         LeftShift

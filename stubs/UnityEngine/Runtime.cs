@@ -141,17 +141,10 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static int GetInt(string key, int defaultValue = 0) { return HasKey(key) && int.TryParse(Values[key], out int v) ? v : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { return HasKey(key) ? Values[key] : defaultValue; }
 
         public static void SetInt(string key, int value)
         {
             Values[key] = value.ToString();
-            Write();
-        }
-
-        public static void SetString(string key, string value)
-        {
-            Values[key] = value.Replace("\n", " ");
             Write();
         }
 
