@@ -562,7 +562,6 @@ public class BookScene : MonoBehaviour {
 
         if (unlocked || Reg.allHintsUnlocked)
             unlockAllHintsButton.SetActive(false);
-
     }
 
     void CheckChapterGlow() {
