@@ -160,19 +160,12 @@ public static partial class Host
         });
     }
 
-    // The objects "Logo" holds that last through every scene: made inactive, filled, kept, then
-    // activated, so their Awake sees their placeholders.
+    // The objects "Logo" holds that last through every scene. Boot makes them inside Engine.Build, so their
+    // Awake (which keeps them with DontDestroyOnLoad) already sees their placeholders.
     public static void Persistent()
     {
-        KeepAlive(Add<Scenes>(Obj("Scenes", null, false)));
-        KeepAlive(Add<SoundManager>(Obj("SoundManager", null, false)));
-    }
-
-    static void KeepAlive(Component c)
-    {
-        Fill(c);
-        Object.DontDestroyOnLoad(c.gameObject);
-        c.gameObject.SetActive(true);
+        Fill(Add<Scenes>(Obj("Scenes")));
+        Fill(Add<SoundManager>(Obj("SoundManager")));
     }
 
     // "Setting": the settings menu; the music and sound buttons' child 0 holds the icon's Image.
