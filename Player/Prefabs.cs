@@ -11,7 +11,7 @@ public static partial class Host
         PrefabOf("Prefabs/Card", typeof(Card));
         PrefabOf("Prefabs/LetterButton", typeof(Button), typeof(LetterButton));
         PrefabOf("Prefabs/PuzzleBase", typeof(PuzzleBase));
-        Prefab("Prefabs/FallingBook", () => FallingBookObj("FallingBook", true));
+        Prefab("Prefabs/FallingBook", () => FallingBookObj("FallingBook"));
         for (int i = 1; i <= 9; i++)
             PrefabOf("Prefabs/BouncingItem" + i, typeof(Rigidbody2D));
         string[] shelves = { "Obs1", "Obs1A", "Obs1B", "Obs2", "Obs2A", "Obs3", "Obs3A" };
@@ -21,7 +21,7 @@ public static partial class Host
             int code = i + 1;
             Prefab("Prefabs/bookshelves/" + name, () => Shelf(name, code));
         }
-        Prefab("Prefabs/MovingFloor", () => Floor("MovingFloor"));
+        Prefab("Prefabs/MovingFloor", Floor);
 
         // Effects; StarsUI2's child 0 holds the Canvas, whose child 0 is the stars.
         PrefabOf("Prefabs/Effects/Stars");
@@ -93,21 +93,19 @@ public static partial class Host
     }
 
     // A floor piece of the runner.
-    static GameObject Floor(string name)
+    static GameObject Floor()
     {
-        var go = Obj(name);
+        var go = Obj("MovingFloor");
         go.tag = "MovingFloor";
         Add<BoxCollider2D>(go);
         return go;
     }
 
-    // A book of the tower (MiniGame6); the first one is the mounted base.
-    static GameObject FallingBookObj(string name, bool first)
+    // A book of the tower (MiniGame6), with FallingBook's defaults.
+    static GameObject FallingBookObj(string name)
     {
         var go = Obj(name);
-        var book = Add<FallingBook>(go);
-        book.firtBook = first;
-        book.mounted = first;
+        Add<FallingBook>(go);
         Add<Rigidbody2D>(go);
         Add<BoxCollider2D>(go);
         Add<SpriteRenderer>(go);

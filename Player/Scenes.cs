@@ -134,7 +134,7 @@ public static partial class Host
             Add<ObstacleSpawner>(spawner);
             Add<BoxCollider2D>(spawner).isTrigger = true;
             Shelf("Obs1", 1);
-            Floor("MovingFloor");
+            Floor();
         });
 
         // Sliding puzzle: pieces are prefabs.
@@ -149,7 +149,7 @@ public static partial class Host
         {
             var mg = Add<MiniGame6Script>(Obj("Scripts"));
             Part(mg, "chara", null);
-            mg.firstBook = FallingBookObj("FirstBook", true);
+            mg.firstBook = FallingBookObj("FirstBook");
             Add<BoxCollider2D>(Obj("ObjectDestoyer")).isTrigger = true;
             mg.topDestroyer = Obj("TopObjectDestoyer", null, false);
             Add<BoxCollider2D>(mg.topDestroyer).isTrigger = true;

@@ -11,7 +11,7 @@ public class DressingSceneScript : MonoBehaviour {
 
     bool rewardedVideo = false;
 
-    public void Start() {
+    void Start() {
         Scenes.FadeOut();
         SoundManager.PlayMusic(SoundManager.instance.GAMEPLAY);
         AdmobMediationHandler.Instance.PreloadRewardVideoAd();

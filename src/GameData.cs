@@ -38,12 +38,9 @@ public class GameData {
     }
 
     /// <summary>
-    /// Wipes every saved key and puts every Reg field back to its starting value.
+    /// Puts every Reg field back to its starting value and saves that over the old progress.
     /// </summary>
     public static void Reset() {
-        PlayerPrefs.DeleteAll();
-        PlayerPrefs.Save();
-
         Reg.blockAds = false;
         Reg.allStoriesUnlocked = false;
         Reg.allHintsUnlocked = false;
@@ -58,6 +55,7 @@ public class GameData {
         Reg.fromMiniGames = false;
         Reg.currentBook = Book.REDHOOD;
         Reg.currentBookPage = 1;
+        Save();
     }
 
     static void SetBool(string key, bool value) {

@@ -15,6 +15,7 @@ public class MiniGame4Script : MonoBehaviour {
   public bool allowUpdate;
 
   void Start() {
+    Scenes.FadeOut();
     SoundManager.PlayDubbing("voiceover/game/runAndCollect");
   }
 

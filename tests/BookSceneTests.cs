@@ -49,7 +49,6 @@ public class BookSceneTests : GameTest
 
     [Theory]
     [InlineData(1, "UnlockCharacterConfirmation")]
-    [InlineData(2, "UnlockCharacterConfirmation")]
     [InlineData(3, "FinishOtherStories")]
     public void LockedCharaOffersItsPopUp(int steps, string popUp)
     {

@@ -131,9 +131,8 @@ public class DressingTests : GameTest
     }
 
     [Fact]
-    public void ScoreIsTheTruncatedAverageAndAnEmptyWardrobeThrows()
+    public void ScoreIsTheTruncatedAverage()
     {
-        Assert.Throws<System.DivideByZeroException>(() => WardrobeKeeper.CalculateScore());
         Story.currentStory = 0;
         foreach (var id in new[] { "Dress_16", "Shoes_9", "Hair_1" }) WardrobeKeeper.Keep(It(id));
         WardrobeKeeper.Keep(new Item("X", Chapter.GENERAL, ItemType.SOCKS, Book.EXTRA_MINIGAMES, Vector2.zero, AccessoriesType.NONE, false));

@@ -14,8 +14,10 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", folder);
+        // Reset saves a new user's progress; it goes aside, so the test's own folder starts empty.
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(folder, "reset"));
         GameData.Reset();
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", folder);
         WardrobeKeeper.Reset();
         Story.currentStory = 0;
         UnityEngine.Random.InitState(7);

@@ -45,10 +45,14 @@ public class HomeTests : GameTest
         Reg.unlockedStory[3] = true;
         GameData.Save();
         Boot("Home");
+        Run("tap Setting Setting.MusicClick");
         Assert.Contains("RESET ALL DATA", Run("key LeftShift"));
         Assert.False(Reg.watchIntro);
         Assert.False(Reg.unlockedStory[3]);
+        Reg.watchIntro = Reg.unlockedStory[3] = true;
         Boot("Home");
+        Assert.False(Reg.unlockedStory[3]);
+        Assert.Contains("icon [musicOffSprite]", Look());
         Assert.Contains("[scene] Intro", Run("tap Scripts MainMenuScript.GotoBookScene\nwait 1"));
     }
 

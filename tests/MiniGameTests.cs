@@ -178,8 +178,10 @@ public class MiniGameTests : GameTest
     [Fact]
     public void RunnerSwipesChangeLaneSpawnerStacksAndRestartGoesToDressing()
     {
-        Boot("MiniGame4");
-        Run("wait 0.5\nswipe 100 0\nwait 0.3");
+        Boot("Home");
+        Run("tap Scripts MainMenuScript.GotoMiniGame 4\nwait 1");
+        Assert.Contains("blackImage alpha=0", Look());
+        Run("swipe 100 0\nwait 0.3");
         Assert.Equal(2f, X("player"));
         Assert.Contains("player <kanan>", Look());
         Run("swipe -100 20\nwait 0.3\nswipe -100 -20\nwait 0.3\nswipe 50 50\nwait 0.3");

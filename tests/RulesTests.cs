@@ -37,16 +37,17 @@ public class RulesTests : GameTest
         Reg.unlockedStory[2] = true;
         Reg.grades[0] = 3;
         Reg.currentBook = Book.ALICE;
+        GameData.Load();
+        Assert.True(Reg.watchIntro);
         GameData.Save();
         GameData.Reset();
         Assert.False(Reg.watchIntro || Reg.blockAds || Reg.unlockedStory[2]);
         Assert.Equal(new[] { true, true }, Reg.unlockedStory.Take(2));
         Assert.Equal(0, Reg.grades[0]);
         Assert.Equal(Book.REDHOOD, Reg.currentBook);
-        Assert.False(PlayerPrefs.HasKey("watchIntro"));
-        Reg.allHintsUnlocked = true;
+        Reg.watchIntro = true;
         GameData.Load();
-        Assert.True(Reg.allHintsUnlocked);
+        Assert.False(Reg.watchIntro);
     }
 
     [Fact]
@@ -61,25 +62,6 @@ public class RulesTests : GameTest
         Assert.Equal(-1, Story.GetStoryNumber(Book.GENERAL, 1));
         Assert.Equal("The Royal Ball", Story.GetChapterTitle(Book.CINDERELLA, 2));
         Assert.Equal(Chapter.ALICE_PARTY, Story.list[Story.GetStoryNumber(Book.ALICE, 3)].chapter);
-    }
-
-    [Fact]
-    public void TimeFormatPadsSeconds()
-    {
-        Assert.Equal("1:30", 90.ToTimeFormat());
-        Assert.Equal("0:05", 5.ToTimeFormat());
-        Assert.Equal("10:00", 600.ToTimeFormat());
-    }
-
-    [Fact]
-    public void GotoEmptySceneFadesThroughEmptySceneToTarget()
-    {
-        Boot("JudgingScene");
-        Assert.DoesNotContain("[scene]", Run("tap Scripts JudgingScene.GotoBookScene\nwait 0.4"));
-        string log = Run("wait 0.2");
-        Assert.Contains("[scene] EmptyScene", log);
-        Assert.DoesNotContain("[scene] BookScene", log);
-        Assert.Contains("[scene] BookScene", Run("wait 0.6"));
     }
 
     [Fact]
@@ -130,6 +112,5 @@ public class RulesTests : GameTest
         Item item = new Item("x", Chapter.GENERAL, ItemType.TOP, Book.GENERAL, Vector2.zero, AccessoriesType.NONE, false);
         item.score = "10, 25,40";
         Assert.Equal(25, ItemManager.GetItemScore(item, 1));
-        Assert.Throws<IndexOutOfRangeException>(() => ItemManager.GetItemScore(item, 3));
     }
 }

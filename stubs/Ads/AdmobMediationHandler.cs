@@ -19,14 +19,9 @@ public class AdmobMediationHandler
 
     /// <summary>
     /// Uses the ready ad up; while it covers the screen the game is paused, as on a phone.
-    /// Without a ready ad nothing is shown.
     /// </summary>
     public void ShowRewardVideoAd()
     {
-        if (!rewardVideoLoaded)
-        {
-            return;
-        }
         rewardVideoLoaded = false;
         Debug.Log("[ad] rewarded video");
         Engine.Broadcast("OnApplicationPause", true);

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour (messages, enabled, coroutines).
+// Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour (messages, coroutines).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -19,20 +19,9 @@ namespace UnityEngine
             set { gameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
-
         public T GetComponent<T>() where T : Component
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public bool TryGetComponent<T>(out T component) where T : Component
-        {
-            return gameObject.TryGetComponent(out component);
         }
 
         /// <summary>
@@ -46,18 +35,6 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool enabled0 = true;
-
-        public bool enabled
-        {
-            get { return enabled0; }
-            set
-            {
-                if (enabled0 == value) return;
-                enabled0 = value;
-                Engine.Refresh(gameObject);
-            }
-        }
     }
 
     public sealed class Coroutine
@@ -126,7 +103,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parent0; }
-            set { SetParent(value); }
         }
 
         public Transform root

@@ -64,11 +64,6 @@ namespace UnityEngine
         {
             if (shot != null && !mute) Console.WriteLine("[sound] " + shot.name);
         }
-
-        public void PlayOneShot(AudioClip shot)
-        {
-            PlayOneShot(shot, 1);
-        }
     }
 
     public class Canvas : Behaviour
@@ -85,7 +80,7 @@ namespace UnityEngine
             get
             {
                 foreach (GameObject go in Engine.All(false))
-                    if (go.TryGetComponent(out Camera c) && c.enabled) return c;
+                    if (go.TryGetComponent(out Camera c)) return c;
                 return null;
             }
         }
@@ -121,14 +116,13 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 size = Vector2.one;
 
         public Bounds bounds
         {
             get
             {
                 Bounds b = new Bounds();
-                b.size = new Vector3(size.x * transform.localScale.x, size.y * transform.localScale.y, 0);
+                b.size = new Vector3(transform.localScale.x, transform.localScale.y, 0);
                 return b;
             }
         }

@@ -159,7 +159,7 @@ namespace UnityEngine
                         b.awoken = true;
                         Send(b, "Awake");
                     }
-                    bool run = active && b.enabled && !b.destroyed;
+                    bool run = active && !b.destroyed;
                     if (run && !b.running)
                     {
                         b.running = true;
@@ -226,7 +226,6 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = dt * Time.timeScale;
             clock += Time.deltaTime;
-            Time.time = (float)clock;
             if (pendingScene != null) LoadPending();
 
             List<MonoBehaviour> live = new List<MonoBehaviour>();
@@ -299,8 +298,7 @@ namespace UnityEngine
             if (m == null) return;
             try
             {
-                object result = m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
-                if (result is IEnumerator routine) b.StartCoroutine(routine);
+                m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
             }
             catch (TargetInvocationException e)
             {
@@ -339,7 +337,6 @@ namespace UnityEngine
             activeScene = string.Empty;
             frameCount = 0;
             clock = 0;
-            Time.time = 0;
             Time.timeScale = 1;
             Time.deltaTime = 0;
             Input.Clear();

@@ -18,9 +18,6 @@ namespace UnityEngine
         public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static Vector2 one { get { return new Vector2(1, 1); } }
 
-        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-        public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
@@ -41,20 +38,12 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public Vector3(float x, float y) : this(x, y, 0)
-        {
-        }
-
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
-        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Vector3 v && v == this; }
-        public override int GetHashCode() { return HashCode.Combine(x, y, z); }
 
         public override string ToString()
         {
@@ -77,10 +66,6 @@ namespace UnityEngine
             this.g = g;
             this.b = b;
             this.a = a;
-        }
-
-        public Color(float r, float g, float b) : this(r, g, b, 1)
-        {
         }
 
         public static Color white { get { return new Color(1, 1, 1, 1); } }
@@ -107,23 +92,17 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The int overload excludes max, as in Unity; the float one includes it.
+        /// Excludes max, as in Unity.
         /// </summary>
         public static int Range(int min, int max)
         {
             return max <= min ? min : random.Next(min, max);
-        }
-
-        public static float Range(float min, float max)
-        {
-            return min + (float)random.NextDouble() * (max - min);
         }
     }
 
     public static class Time
     {
         public static float deltaTime;
-        public static float time;
         public static float timeScale = 1;
     }
 
