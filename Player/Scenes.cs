@@ -168,11 +168,13 @@ public static partial class Host
         Fill(Add<SoundManager>(Obj("SoundManager")));
     }
 
-    // "Setting": the settings menu; the music and sound buttons' child 0 holds the icon's Image.
+    // "Setting": the settings menu, with the intro button; the music and sound buttons' child 0
+    // holds the icon's Image.
     static void SettingMenu()
     {
         var go = Obj("Setting");
         var s = Add<Setting>(go);
+        Set(s, "provideIntroButton", true);
         Add<Image>(Obj("icon", Part(s, "musicButton", go)));
         Add<Image>(Obj("icon", Part(s, "soundButton", go)));
         Inactive(s, "blackBG");

@@ -210,13 +210,13 @@ public class JudgingScene : MonoBehaviour {
 		for(int i =0; i<Story.list.Length; i++){
 			if(Story.list[i].book == book){
 				totalstoryInBook++;
-				if(Reg.storyPlayed[i]){
+				if(Reg.storyPlayed[i] || i == Story.currentStory){
 					storyTrue++;
 				}
 			}
 		}
-		// Reached before DialogueEnd marks this story played, so finishing a book's last story is
-		// counted on the next judging.
+		// Reached before DialogueEnd marks this story played, so the story being judged is counted
+		// as played above.
 		if (storyTrue == totalstoryInBook){
 			int newBook = (int)book;
 			if(Reg.unlockedStory[newBook+1]){

@@ -342,6 +342,7 @@ public class MiniGame5Script : MonoBehaviour {
     // The cast truncates, so the game ends as soon as less than one second remains.
     if (timerInt <= 0) {
       // On game over 
+      gameOver = true;
       allowUpdateTimer = false;
       StartCoroutine(ShowResult(true));
     }

@@ -147,10 +147,6 @@ public class ObstacleSpawner : MonoBehaviour
             Debug.Log("Obstacle is null");
             return;
         }
-        // Writes the code on the prefab asset itself before instantiating, so the copy inherits it
-        // and the next spawn can read it.
-        spawnOb.GetComponent<MiniGame4Obstacle>().code = currenCodeToSpawn;
-
         //adjust pos on Y;
         Vector3 t = spawnOb.transform.position;
         t.y = pos.y;
@@ -161,7 +157,8 @@ public class ObstacleSpawner : MonoBehaviour
             t.y -= 0.75f;
         }      
         //spawn Obstacle
-        Instantiate(spawnOb,t,Quaternion.identity);
+        // The code goes on the copy, so the next spawn can read it and the prefab stays as it is.
+        Instantiate(spawnOb,t,Quaternion.identity).GetComponent<MiniGame4Obstacle>().code = currenCodeToSpawn;
     }
 
 }

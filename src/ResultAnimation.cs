@@ -53,7 +53,7 @@ public class ResultAnimation : MonoBehaviour
 
     public void CloseResult()
     {
-
+        if (!allowClick) return;
        
         SoundManager.StopMusic();
         Scenes.instance.GotoEmptyScene("BookScene", true);

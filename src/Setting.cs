@@ -70,7 +70,7 @@ public class Setting : MonoBehaviour
             buttonArray.Add(homeButton);
         }
 
-        if (introButton && introButton != null)
+        if (provideIntroButton && introButton != null)
         {
             buttonArray.Add(introButton);
         }

@@ -96,6 +96,15 @@ public class BookSceneTests : GameTest
         look = Look();
         Assert.Contains("CharaNameText \"REDHOOD\"", look);
         Assert.DoesNotContain("pickChapterPanel", look);
+        Run("tap Scripts BookScene.EnterTheBook\nwait 2");
+        float Glow() => GameObject.Find("chapterGlow").GetComponent<UnityEngine.UI.Image>().color.a;
+        float last = Glow();
+        for (int i = 0; i < 15; i++) // one pulse, not the one before it as well
+        {
+            Run("wait 0.1");
+            Assert.InRange(System.Math.Abs(Glow() - last), 0, 0.15f);
+            last = Glow();
+        }
     }
 
     [Fact]

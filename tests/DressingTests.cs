@@ -153,7 +153,7 @@ public class DressingTests : GameTest
         Assert.True(typed.Length > 5 && typed.Length < line.Length && line.StartsWith(typed), typed);
         Assert.Contains("PerfectResultAnimation(Clone)", Look());
         Assert.Equal(1, Saved("storyPlayed_0"));
-        string log = Run("tap PerfectResultAnimation(Clone) ResultAnimation.CloseResult\nwait 3");
+        string log = Run("wait 1\ntap PerfectResultAnimation(Clone) ResultAnimation.CloseResult\nwait 3");
         Assert.Contains("[scene] EmptyScene", log);
         Assert.Contains("[scene] BookScene", log);
     }
@@ -173,7 +173,7 @@ public class DressingTests : GameTest
     }
 
     [Fact]
-    public void BookUnlocksAtTheJudgingAfterAllItsStoriesArePlayed()
+    public void BookUnlocksAtTheJudgingOfItsLastStory()
     {
         Reg.storyPlayed[0] = Reg.storyPlayed[1] = Reg.storyPlayed[2] = true;
         Story.currentStory = 3;
@@ -181,8 +181,6 @@ public class DressingTests : GameTest
         Boot("JudgingScene");
         Run("wait 1\ntap Scripts JudgingScene.NextDialogue");
         Assert.Equal(1, Saved("storyPlayed_3"));
-        Assert.Equal(0, Saved("unlockedStory_2"));
-        Run("load JudgingScene\nwait 1");
         Assert.Equal(1, Saved("unlockedStory_2"));
         string log = Run("tap Scripts JudgingScene.GotoBookScene\nwait 6");
         Assert.Contains("[scene] EmptyScene", log);

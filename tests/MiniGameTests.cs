@@ -240,20 +240,28 @@ public class MiniGameTests : GameTest
         }
     }
 
+    // The clicks, each with time for its slide, that solve the puzzle on screen.
+    static List<string> SolvingClicks()
+    {
+        string[] pieces = Sprites("PuzzleBase(Clone)", Run("wait 0.5\nlook"));
+        Assert.Equal(15, pieces.Length);
+        int[] at = Enumerable.Range(1, 15).Append(0).ToArray(); // clone number at each cell
+        int empty = 15;
+        var clicks = new List<string>();
+        foreach (int cell in Solve(new[] { "p1", "p2", "p3", "p4" }.Select(n => System.Array.IndexOf(pieces, n)).ToArray(), 15))
+        {
+            clicks.Add($"click PuzzleBase(Clone)#{at[cell]}\nwait 0.15");
+            (at[empty], at[cell], empty) = (at[cell], 0, cell);
+        }
+        return clicks;
+    }
+
     [Fact]
     public void PuzzleSlidesUntilTheCentreIsRightForThreeHints()
     {
         Story.currentStory = 7;
         Boot("MiniGame5");
-        string[] pieces = Sprites("PuzzleBase(Clone)", Run("wait 0.5\nlook"));
-        Assert.Equal(15, pieces.Length);
-        int[] at = Enumerable.Range(1, 15).Append(0).ToArray(); // clone number at each cell
-        int empty = 15;
-        foreach (int cell in Solve(new[] { "p1", "p2", "p3", "p4" }.Select(n => System.Array.IndexOf(pieces, n)).ToArray(), 15))
-        {
-            Assert.DoesNotContain("Impossible", Run($"click PuzzleBase(Clone)#{at[cell]}\nwait 0.15"));
-            (at[empty], at[cell], empty) = (at[cell], 0, cell);
-        }
+        foreach (string click in SolvingClicks()) Assert.DoesNotContain("Impossible", Run(click));
         Run("wait 2.1");
         Assert.Contains("resultText \"CONGRATULATION!\\nYou just unlocked 3 hints\"", Look());
         Assert.Equal(3, Saved(7));
@@ -264,10 +272,12 @@ public class MiniGameTests : GameTest
     {
         Reg.unlockedHints[0] = 2;
         Boot("MiniGame5");
-        Assert.Contains("Impossible to move", Run("wait 0.5\nclick PuzzleBase(Clone)#1"));
-        Run("wait 119");
+        List<string> clicks = SolvingClicks();
+        Assert.Contains("Impossible to move", Run("click PuzzleBase(Clone)#1"));
+        foreach (string click in clicks.SkipLast(1)) Run(click);
+        while (!Look().Contains("timerText \"0:00\"")) Run("wait 0.5");
         Assert.DoesNotContain("resultText", Look());
-        Run("wait 3");
+        Run(clicks.Last() + "\nwait 3"); // the last slide comes too late
         Assert.Contains("resultText \"GAME OVER!\\nSorry, you got nothing\"", Look());
         Assert.Equal(0, Saved(0));
     }

@@ -4,6 +4,8 @@ using UnityEngine;
 
 public class LTDescr
 {
+    static int lastId;
+    public readonly int id = ++lastId;
     internal readonly GameObject Target;
     readonly float time;
     readonly Action<float> update;

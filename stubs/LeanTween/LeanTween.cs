@@ -80,6 +80,11 @@ public static class LeanTween
         return Add(gameObject, time, update);
     }
 
+    public static void cancel(int uniqueId)
+    {
+        tweens.RemoveAll(tween => tween.id == uniqueId);
+    }
+
     /// <summary>
     /// Stand-in hook: the engine calls this once a frame with the scaled delta time.
     /// </summary>
