@@ -64,8 +64,8 @@ public class BookScene : MonoBehaviour {
 
     GameObject starsTemp;
 
-    bool rewardedVideo1 = false; //true if rewarded video to unlock hint, false if to unlock character
-    bool rewardedVideo2 = false;
+    bool rewardedVideoForHints = false;
+    bool rewardedVideoForChara = false;
 
     int currentIndex;
     Sprite spr1;
@@ -370,7 +370,7 @@ public class BookScene : MonoBehaviour {
             else
             {
                 GameObject pref = Resources.Load<GameObject>("Prefabs/ui/FinishOtherStories");
-                GameObject adsConf = Instantiate(pref);
+                Instantiate(pref);
                 SoundManager.PlayDubbing("voiceover/game/chooseOtherStoriesToUnlock", 1f, 0f);
             }
             SoundManager.PlayButtonClick();
@@ -452,7 +452,7 @@ public class BookScene : MonoBehaviour {
         Bounce(ChapterIcon.GetComponent<RectTransform>(), Vector3.one, bounceDuration, 0.05f);
         Bounce(ChapterCharaName.GetComponent<RectTransform>(), Vector3.one, bounceDuration, 0.6f);
         Bounce(ChapterRibbon.GetComponent<RectTransform>(), Vector3.one, bounceDuration, 0.6f);
-        Bounce(this.chapterTitle, Vector3.one, bounceDuration, 0.12f);
+        Bounce(chapterTitle, Vector3.one, bounceDuration, 0.12f);
         Bounce(chapterBanner, Vector3.one, bounceDuration, 0.3f);
         Bounce(chapterGrade, Vector3.one, bounceDuration, 0.3f);
 
@@ -472,8 +472,7 @@ public class BookScene : MonoBehaviour {
             SoundManager.DubbingChapterTitle(chapter.ToString());
         }
 
-        string chapterTitle = Story.GetChapterTitle((Book)System.Enum.GetValues(typeof(Book)).GetValue(currentBook), page);
-        ChapterTitleText.text = chapterTitle;
+        ChapterTitleText.text = Story.GetChapterTitle((Book)System.Enum.GetValues(typeof(Book)).GetValue(currentBook), page);
 
         FillHintBar();
 
@@ -519,9 +518,9 @@ public class BookScene : MonoBehaviour {
     //BUTTON BACK NEXT CHAPTER
     void CheckBackNextButton() {
 
-        Book currentBook1 = (Book)System.Enum.GetValues(typeof(Book)).GetValue(currentBook);
+        Book book = (Book)System.Enum.GetValues(typeof(Book)).GetValue(currentBook);
         // Chapter numbers are 1-based, so page == total marks the last chapter and hides Next.
-        float total = Story.GetChapterCount(currentBook1);
+        float total = Story.GetChapterCount(book);
 
         NextChapterButton.gameObject.SetActive(true);
         PrevChapterButton.gameObject.SetActive(true);
@@ -590,9 +589,8 @@ public class BookScene : MonoBehaviour {
     }
 
     void ChangeChapterTitle() {
-        Book currentBook1 = (Book)System.Enum.GetValues(typeof(Book)).GetValue(currentBook);
-        string chapterTitle = Story.GetChapterTitle(currentBook1, page);
-        ChapterTitleText.text = chapterTitle;
+        Book book = (Book)System.Enum.GetValues(typeof(Book)).GetValue(currentBook);
+        ChapterTitleText.text = Story.GetChapterTitle(book, page);
         LeanTween.scale(ChapterTitleText.GetComponent<RectTransform>(), Vector3.one, 0.3f).setEaseOutBack().setOnComplete(SetAllowClick);
     }
 
@@ -603,8 +601,8 @@ public class BookScene : MonoBehaviour {
 
     void SetGrade() {
 
-        Book currentBook1 = (Book)System.Enum.GetValues(typeof(Book)).GetValue(currentBook);
-        int index = Story.GetStoryNumber(currentBook1, page);
+        Book book = (Book)System.Enum.GetValues(typeof(Book)).GetValue(currentBook);
+        int index = Story.GetStoryNumber(book, page);
 
         // A grade of 0 means the chapter has not been graded, and the grade icon is hidden. Other
         // values name a sprite under gradeIcon.
@@ -658,10 +656,10 @@ public class BookScene : MonoBehaviour {
                 SoundManager.PlayDubbing("voiceover/game/congrats_unlockHints", 1f, 0f);
             }
         }
-        else if (rewardedVideo1 || rewardedVideo2)
+        else if (rewardedVideoForHints || rewardedVideoForChara)
         {
-            rewardedVideo1 = false;
-            rewardedVideo2 = false;
+            rewardedVideoForHints = false;
+            rewardedVideoForChara = false;
 
             SoundManager.PlayDubbing("voiceover/game/congrats_unlockHints", 1f, 0f);
         }
@@ -908,8 +906,8 @@ public class BookScene : MonoBehaviour {
             return;
         }
 
-        rewardedVideo1 = false;
-        rewardedVideo2 = true;
+        rewardedVideoForHints = false;
+        rewardedVideoForChara = true;
         AdmobMediationHandler.Instance.ShowRewardVideoAd();
 
     }
@@ -942,8 +940,8 @@ public class BookScene : MonoBehaviour {
             starsEffectPos.anchoredPosition = new Vector2(0f, 335f);
         }
 
-        rewardedVideo1 = true;
-        rewardedVideo2 = false;
+        rewardedVideoForHints = true;
+        rewardedVideoForChara = false;
 
         // The story index and hint sprites are captured before the ad is shown, so the reward goes
         // to the chapter that was on screen when the ad started.
@@ -958,15 +956,15 @@ public class BookScene : MonoBehaviour {
     }
 
     /// <summary>
-    /// rewardedVideo1 grants all three hints of the chapter that was captured in
-    /// ShowVideoToUnlockHints. rewardedVideo2 unlocks the book at the current page. Each flag is
-    /// cleared before its reward is applied, so a repeated call cannot grant twice.
+    /// rewardedVideoForHints grants all three hints of the chapter that was captured in
+    /// ShowVideoToUnlockHints. rewardedVideoForChara unlocks the book at the current page. Each flag
+    /// is cleared before its reward is applied, so a repeated call cannot grant twice.
     /// </summary>
     public void OnRewardedVideoClosed()
     {
-        if (rewardedVideo1)
+        if (rewardedVideoForHints)
         {
-            rewardedVideo1 = false;
+            rewardedVideoForHints = false;
 
             // Hints top out at 3. Marking the mini game as played as well keeps the play button
             // hidden, matching CheckMiniGame.
@@ -986,9 +984,9 @@ public class BookScene : MonoBehaviour {
                 Instantiate(starsTemp);
             }
         }
-        else if (rewardedVideo2)
+        else if (rewardedVideoForChara)
         {
-            rewardedVideo2 = false;
+            rewardedVideoForChara = false;
 
             PlayUnlockBookAnimation();
             unlockStoryButton.SetActive(false);
