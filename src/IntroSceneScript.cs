@@ -46,7 +46,7 @@ public class IntroSceneScript : MonoBehaviour {
 	private void NextPart(){
 
 		part++; 
-		GameObject resource = Resources.Load<GameObject>(path+string.Empty+part);
+		GameObject resource = Resources.Load<GameObject>(path+part);
 
 		GameObject introPart = Instantiate(resource);
 		introPart.name = "Intro_Part_"+part;

@@ -125,7 +125,7 @@ public class MiniGame1Script : MonoBehaviour
                 //set orginalSprite;
                 obToLoad.GetComponent<Card>().SetOriginalSprite(Resources.Load<Sprite>("Graphics/Minigames/MemoryGame/card"+obToLoad.GetComponent<Card>().num));
                 obToLoad.GetComponent<Card>().gameScript = GetComponent<MiniGame1Script>();
-                GameObject obj = Instantiate(obToLoad,new Vector3(xPos,yPos,0),Quaternion.identity) as GameObject;
+                GameObject obj = Instantiate(obToLoad,new Vector3(xPos,yPos,0),Quaternion.identity);
                 cardArray.Add(obj);
             }
             column++;
@@ -209,7 +209,7 @@ public class MiniGame1Script : MonoBehaviour
         //allow tap
         allowTap = true;
         // 6 is the number of pairs in a 12-card deck.
-        scoreText.text = string.Empty + score + "/6";
+        scoreText.text = score + "/6";
         if(score == 6)
         {
             ShowResult();

@@ -108,8 +108,7 @@ public class MiniGame5Script : MonoBehaviour {
   /// World position to 0-based grid indices. For example (-1.75, -0.26) gives column 0, row 0.
   /// </summary>
   Vector2 GetGridPos(Vector3 pos) {
-    Vector2 ret = new Vector2(Mathf.FloorToInt(pos.x / gap) + 2, -Mathf.FloorToInt(pos.y / gap) - 1);
-    return ret;
+    return new Vector2(Mathf.FloorToInt(pos.x / gap) + 2, -Mathf.FloorToInt(pos.y / gap) - 1);
   }
 
   /// <summary>

@@ -108,7 +108,7 @@ public class MiniGame6Script : MonoBehaviour {
     go.GetSpriteRenderer().sortingOrder = mountedBooks.Count + 10;
 
     Vector3 pos = new Vector3(rand, 10f, -1);
-    GameObject fallingBook = Instantiate(go, pos, Quaternion.identity);
+    Instantiate(go, pos, Quaternion.identity);
 
 
 
@@ -213,7 +213,7 @@ public class MiniGame6Script : MonoBehaviour {
       return;
     }
 
-    Vector2 mouse = (Vector2)Input.mousePosition;
+    Vector2 mouse = Input.mousePosition;
     mouse = Camera.main.ScreenToWorldPoint(mouse);
 
     // Left

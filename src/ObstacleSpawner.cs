@@ -32,7 +32,7 @@ public class ObstacleSpawner : MonoBehaviour
         {
             Vector3 pos = col.gameObject.transform.position;
             pos.y += col.bounds.size.y;
-            GameObject mf = Instantiate(Resources.Load<GameObject>("Prefabs/MovingFloor"),pos,Quaternion.identity) as GameObject;
+            Instantiate(Resources.Load<GameObject>("Prefabs/MovingFloor"),pos,Quaternion.identity);
 
         }
     }

@@ -206,7 +206,7 @@ public class Setting : MonoBehaviour
     public void CreditsClick()
     {
         SoundManager.PlayButtonClick();
-        GameObject creditScreen = Instantiate(Resources.Load<GameObject>("Prefabs/ui/CreditScreen"));
+        Instantiate(Resources.Load<GameObject>("Prefabs/ui/CreditScreen"));
 
 
     }

@@ -123,10 +123,6 @@ public class WardrobeKeeper {
 
         }
 
-        int gotScore = 0;
-        
-        gotScore = total/wardrobe.Count;
-
-        return gotScore;
+        return total/wardrobe.Count;
     }
 }
