@@ -92,15 +92,16 @@ public class ItemManager : MonoBehaviour
         Item[] temp = ItemManager.GetItemList( type );
         for( int i = 0 ; i < temp.Length ; i++ )
         {
-            // The bounds 0 and 7 tie this loop to the numeric values of Book. A Book value above 7
-            // is never matched here.
-            for( int j = (int)Book.GENERAL ; j <= 7 ; j++ )
+            // The loop runs over the Book values from GENERAL to EXTRA_MINIGAMES. A Book value
+            // outside them is never matched here.
+            for( int j = (int)Book.GENERAL ; j <= (int)Book.EXTRA_MINIGAMES ; j++ )
             {
                 // The && stops before Reg.unlockedStory is indexed unless the item's book equals
-                // (Book)j. So the flags are read only at those indices from 0 to 7 that match some
-                // item's book, and Reg.unlockedStory must hold those indices. An item can match at
-                // most one j, so it is added at most once and the catalog order is kept. An item
-                // whose Book value lies outside 0 to 7 is never returned, whatever the flags say.
+                // (Book)j. So the flags are read only at those indices that match some item's
+                // book, and Reg.unlockedStory must hold those indices. An item can match at most
+                // one j, so it is added at most once and the catalog order is kept. An item whose
+                // Book value lies outside GENERAL to EXTRA_MINIGAMES is never returned, whatever
+                // the flags say.
                 // Every hair item is Book.GENERAL, whose flag Reg.unlockedStory[0] is open from the
                 // start, so hair is always owned.
                 if( temp[i].book == (Book)j && Reg.unlockedStory[j] )

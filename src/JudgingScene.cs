@@ -154,8 +154,8 @@ public class JudgingScene : MonoBehaviour {
 
 	 private void DialogueEnd(){
 		// Chapter is 1-based while storyPlayed is indexed from 0.
-		int sto = (int)Story.GetCurrentStory().chapter-1;
-		Reg.storyPlayed[sto] = true;
+		int storyNumber = (int)Story.GetCurrentStory().chapter-1;
+		Reg.storyPlayed[storyNumber] = true;
 		GameData.Save();
 
 		ShowAnimation();
@@ -205,25 +205,25 @@ public class JudgingScene : MonoBehaviour {
 			return;
 		}
 		int totalstoryInBook= 0;
-		int storyTrue = 0;
+		int playedStoryInBook = 0;
 
 		for(int i =0; i<Story.list.Length; i++){
 			if(Story.list[i].book == book){
 				totalstoryInBook++;
 				if(Reg.storyPlayed[i] || i == Story.currentStory){
-					storyTrue++;
+					playedStoryInBook++;
 				}
 			}
 		}
 		// Reached before DialogueEnd marks this story played, so the story being judged is counted
 		// as played above.
-		if (storyTrue == totalstoryInBook){
-			int newBook = (int)book;
-			if(Reg.unlockedStory[newBook+1]){
+		if (playedStoryInBook == totalstoryInBook){
+			int bookNumber = (int)book;
+			if(Reg.unlockedStory[bookNumber+1]){
 				return;
 			}else{
-				Reg.unlockedStory[newBook+1] = true;
-				Reg.newUnlockedBook = newBook+1;
+				Reg.unlockedStory[bookNumber+1] = true;
+				Reg.newUnlockedBook = bookNumber+1;
 			}
 
 		}
