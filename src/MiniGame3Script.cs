@@ -81,35 +81,35 @@ public class MiniGame3Script : MonoBehaviour {
     }
 
     int rand = Random.Range(1, 4);
-    int rand2;
+    int itemNumber;
     if (rand == 1) {
-      rand2 = Random.Range(7, 10);
+      itemNumber = Random.Range(7, 10);
     }
     else {
-      rand2 = Random.Range(1, 7);
+      itemNumber = Random.Range(1, 7);
     }
     // Items 1 to 6 count as right in ItemToBin and 7 and above as wrong, so this number decides
     // scoring.
-    Sprite sprite = Resources.Load<Sprite>("Graphics/Minigames/BounceBook/BouncingItem" + rand2);
+    Sprite sprite = Resources.Load<Sprite>("Graphics/Minigames/BounceBook/BouncingItem" + itemNumber);
     itemSprite.GetSpriteRenderer().sprite = sprite;
     // Negative X mirrors the sprite. It snaps to a tiny size first, then pops to full size in 0.4
     // s.
     LeanTween.scale(itemSprite, new Vector3(-0.1f, 0.1f, 0.1f), 0f);
     LeanTween.scale(itemSprite, new Vector3(-1.25f, 1.25f, 1f), 0.4f).setEaseOutBack();
     creatureHoldingItem = true;
-    ThrowItem(rand2);
+    ThrowItem(itemNumber);
     // Stored for ItemToBin. The throw itself reads its own copy after the 1 s delay.
-    currentItemNumber = rand2;
+    currentItemNumber = itemNumber;
   }
 
-  void ThrowItem(int rand) {
-    StartCoroutine(ThrowItemDelay(rand));
+  void ThrowItem(int itemNumber) {
+    StartCoroutine(ThrowItemDelay(itemNumber));
   }
   /// <summary>
   /// Waits for the pop-in to finish, then swaps the held sprite for a physics copy of the same
   /// numbered item.
   /// </summary>
-  IEnumerator ThrowItemDelay(int rand) {
+  IEnumerator ThrowItemDelay(int itemNumber) {
     yield return new WaitForSeconds(1f);
 
     // Clears any leftover flying item so only one activeObject exists at a time.
@@ -119,7 +119,7 @@ public class MiniGame3Script : MonoBehaviour {
     }
 
     itemSprite.GetSpriteRenderer().sprite = null;
-    GameObject go = Resources.Load<GameObject>("Prefabs/BouncingItem" + rand);
+    GameObject go = Resources.Load<GameObject>("Prefabs/BouncingItem" + itemNumber);
     activeObject = Instantiate(go, itemSprite.transform.position, Quaternion.identity);
     Rigidbody2D rb2d = activeObject.GetComponent<Rigidbody2D>();
     rb2d.AddForce(new Vector2(75f, 250f));
